@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// MonoBehaviour so it can be attached to scene objects.
+/// </summary>
+public class AdsPluginIOS : MonoBehaviour
+{
+    /// <summary>
+    /// Empty Start runs nothing when the scene starts.
+    /// </summary>
+    private void Start()
+    {
+    }
+}

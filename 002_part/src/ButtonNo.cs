@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ButtonNo : MonoBehaviour
+{
+    private void OnMouseDown()
+    {
+        Application.Quit();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ButtonYes : MonoBehaviour
+{
+    private void OnMouseDown()
+    {
+        Application.LoadLevel("MoreGameScene");
+    }
+}
