@@ -11,4 +11,19 @@ public class AdsPluginIOS : MonoBehaviour
     private void Start()
     {
     }
+
+    public static void addBannerAds()
+    {
+        IOSAdsNative._addBannerAds();
+    }
+
+    public static void hideBannerAds()
+    {
+        IOSAdsNative._hideBannerAds();
+    }
+
+    public static void addFullAds()
+    {
+        IOSAdsNative._addFullAds();
+    }
 }
