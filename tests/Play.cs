@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -30,8 +31,29 @@ static class Play
         }
     }
 
-    public static string Screen()
+    /// <summary>GameScene after Go: the state is Start, waiting for the first tap. A hovering fish neither falls nor flaps.</summary>
+    public static ManagerController NewGame(RuntimePlatform platform = RuntimePlatform.LinuxPlayer, bool hover = true)
     {
-        return Engine.Screen();
+        Load("GameScene", platform);
+        Do("frames 1", "click Go", "wait 0.5");
+        if (hover)
+        {
+            PlayerController.Ins.gravity = Vector3.zero;
+            PlayerController.Ins.flapVelocity = Vector3.zero;
+        }
+        return ManagerController.Ins;
+    }
+
+    /// <summary>Puts the active object of that name beside the player, for the next frame's triggers.</summary>
+    public static GameObject Place(string name, float dx, float dy = 0)
+    {
+        GameObject found = GameObject.Find(name);
+        found.transform.position = PlayerController.Ins.transform.position + new Vector3(dx, dy);
+        return found;
+    }
+
+    public static string Digits()
+    {
+        return string.Concat(ManagerController.Ins.ScoreView.ListSprites.Select(i => i.sprite.name));
     }
 }

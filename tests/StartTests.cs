@@ -13,7 +13,7 @@ public class StartTests
         Assert.Equal("GameScene", Engine.SceneName);
         Play.Do("frames 1");
         Assert.Equal(GameStates.Home, ManagerController.Ins.GameState);
-        Assert.Contains("HomePage", Play.Screen());
+        Assert.Contains("HomePage", Engine.Screen());
     }
 
     [Fact]

@@ -170,9 +170,7 @@ public class ManagerController : MonoBehaviour
 
     public Sprite GetStoneSprite()
     {
-        // The int overload of Random.Range excludes its upper bound, so this always returns the
-        // first sprite.
-        return StoneSprites[Random.Range(0, 1)];
+        return StoneSprites[Random.Range(0, StoneSprites.Count)];
     }
 
 

@@ -132,6 +132,7 @@ namespace UnityEngine
                     Send(a.gameObject, "OnTriggerEnter2D", b);
                     Send(b.gameObject, "OnTriggerEnter2D", a);
                 }
+            now.RemoveWhere(p => !p.Item1.isActiveAndEnabled || !p.Item2.isActiveAndEnabled);
             _touching = now;
         }
 
