@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Microsoft.AspNetCore.Builder;
 using UnityEngine;
 using Xunit;
 
@@ -50,6 +51,25 @@ static class Play
         GameObject found = GameObject.Find(name);
         found.transform.position = PlayerController.Ins.transform.position + new Vector3(dx, dy);
         return found;
+    }
+
+    /// <summary>The server stand-in on a loopback port, and http_proxy pointing at it.</summary>
+    public static WebApplication Server(string gamesFile = null)
+    {
+        WebApplication server = ScoreServer.Start(0, gamesFile ?? Path.Combine(AppContext.BaseDirectory, "games.xml"));
+        Proxy(new Uri(server.Urls.First()).Port);
+        return server;
+    }
+
+    /// <summary>Points http_proxy at a loopback port; on port 1 nothing answers, as when the network is down.</summary>
+    public static void Proxy(int port)
+    {
+        Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
+    }
+
+    public static string Text(string name)
+    {
+        return GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text;
     }
 
     public static string Digits()
