@@ -31,7 +31,7 @@ public static class Scenes
         Camera();
         List<Sprite> digits = Enumerable.Range(0, 10).Select(i => Art(i.ToString())).ToList();
         ManagerController manager = Make("Manager").AddComponent<ManagerController>();
-        SoundController sound = Make("Sound").AddComponent<SoundController>();
+        SoundController sound = Make("Audio").AddComponent<SoundController>();
         sound.OnSprite = Art("On");
         sound.OffSprite = Art("Off");
         sound.BackgroundSound = Make("BackgroundMusic", sound.gameObject).AddComponent<AudioSource>();

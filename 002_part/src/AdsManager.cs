@@ -20,6 +20,8 @@ public class AdsManager : MonoBehaviour {
 	{
         if (Application.platform == RuntimePlatform.IPhonePlayer)
 			AdsPluginIOS.addBannerAds();
+        else if (Application.platform == RuntimePlatform.Android)
+            CallAdsAndroid.ShowBannerAndroid(true);
 	}
 	
 	public static void showBanner()
