@@ -12,6 +12,11 @@ static class Play
 {
     public static StringWriter Log;
 
+    static Play()
+    {
+        Proxy(1);
+    }
+
     public static void Load(string scene, RuntimePlatform platform = RuntimePlatform.LinuxPlayer)
     {
         Application.platform = platform;
