@@ -287,7 +287,7 @@ namespace UnityEngine
 
         internal override string Describe()
         {
-            return " anim " + state + string.Concat(_bools.Select(b => " " + b.Key + "=" + b.Value));
+            return (state == "" ? "" : " anim " + state) + string.Concat(_bools.Select(b => " " + b.Key + "=" + b.Value));
         }
     }
 }
