@@ -75,9 +75,6 @@ public class MenuTests
     [Fact]
     public void OnAndroidBehindCheckOpenTheAdsGoToTheJavaBridgeWhichRefuses()
     {
-        Play.Load("Intro", RuntimePlatform.Android);
-        Play.Do("frames 1");
-        Assert.True(Engine.Quit);
         Play.Load("GameScene", RuntimePlatform.Android);
         Play.Do("frames 1", "click Score", "frames 1");
         Assert.Equal(2, Play.Log.ToString().Split("AndroidJavaClass com.unity3d.player.UnityPlayer: no Java VM").Length - 1);

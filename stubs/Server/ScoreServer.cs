@@ -57,8 +57,8 @@ public static class ScoreServer
             new XElement("name", (string)g.Attribute("name")), new XElement("image", (string)g.Attribute("image")),
             new XElement("link", (string)g.Attribute(prf))))).ToString(), "text/xml"));
 
-        app.MapGet("/img/{file}", (HttpRequest request) =>
-            games.Elements("game").Any(g => ((string)g.Attribute("image")).EndsWith(request.Path.Value))
+        app.MapGet("/img/{file}", (string file) =>
+            games.Elements("game").Any(g => ((string)g.Attribute("image")).EndsWith("/img/" + file))
                 ? Results.File(blank, "image/png") : Results.NotFound());
 
         app.Start();
