@@ -59,8 +59,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isDone { get { return _request.IsCompleted; } }
-
         public string text { get { return Encoding.UTF8.GetString(_bytes); } }
 
         /// <summary>Sized from the PNG header; no pixels are decoded, as nothing draws them.</summary>
