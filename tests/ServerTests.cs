@@ -97,7 +97,7 @@ public class ServerTests
     [InlineData(RuntimePlatform.Android, false, "https://play.google.com/store/apps/details?id=com.example.crabjump")]
     [InlineData(RuntimePlatform.WP8Player, false, "http://www.windowsphone.com/s?appid=1002")]
     [InlineData(RuntimePlatform.LinuxPlayer, true, "https://apps.example/app/id1002")]
-    [InlineData(RuntimePlatform.LinuxPlayer, false, "http://www.windowsphone.com/s?appid=market://details?id=com.example.crabjump")]
+    [InlineData(RuntimePlatform.LinuxPlayer, false, "https://play.google.com/store/apps/details?id=com.example.crabjump")]
     public void MoreGamesShowsFourGamesWithThePlatformsLinks(RuntimePlatform platform, bool chooseIPhone, string link)
     {
         using (Play.Server())

@@ -10,7 +10,7 @@ public class AdsManager : MonoBehaviour {
 	public static AdsManager getInstance()
 	{
 				if (_adsManager == null)
-						_adsManager = new AdsManager ();
+						_adsManager = new GameObject ("AdsManager").AddComponent<AdsManager> ();
 			return _adsManager;
 	}	
 	void Start () {

@@ -91,6 +91,7 @@ public class HighScoreController:MonoBehaviour
         else
         {
             Infor.text = "Error. Check connect internet";
+            page--;
         }
         isLoading = false;
     }
