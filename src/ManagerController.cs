@@ -174,7 +174,7 @@ public class ManagerController : MonoBehaviour
     }
 
 
-    public void AdsScore(int score)
+    public void AddScore(int score)
     {
         Score += score;
         ScoreView.SetNumber(Score);

@@ -131,7 +131,7 @@ public class PlayerController : MonoBehaviour
             fish.Colli.enabled = false;
             fish.Player = _transform;
             _animator.Play("PlayerEat");
-            ManagerController.Ins.AdsScore(1);
+            ManagerController.Ins.AddScore(1);
         }
         else if (other.tag == "Stone")
         {
@@ -193,7 +193,7 @@ public class PlayerController : MonoBehaviour
             fish.Colli.enabled = false;
             fish.Player = _transform;
             _animator.Play("PlayerEat");
-            ManagerController.Ins.AdsScore(1);
+            ManagerController.Ins.AddScore(1);
         } else if (other.tag == "Blood")
         {
             BloodMoveDown blood = other.collider2D.GetComponent<BloodMoveDown>();
